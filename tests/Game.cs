@@ -34,4 +34,23 @@ static class Game
 	{
 		return Host.Named(name).GetComponent<T>();
 	}
+
+	public static bool Active(string name)
+	{
+		return Host.Named(name).activeSelf;
+	}
+
+	/// <summary>The level is not complete after the wait, and is within 0.2 s more.</summary>
+	public static void AssertLevelCompletesAfter(string wait)
+	{
+		Play(wait);
+		Assert.DoesNotContain("UnityAds", Output);
+		Play("wait 0.2");
+		Assert.Contains("UnityAds: rewarded video", Output);
+	}
+
+	public static int Count(string text)
+	{
+		return Output.Split(text).Length - 1;
+	}
 }
