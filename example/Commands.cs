@@ -53,7 +53,7 @@ public static class Commands
 					throw new ArgumentException("unknown command");
 			}
 		}
-		catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is NullReferenceException)
+		catch (Exception e)
 		{
 			Console.WriteLine("skipped '" + line + "': " + e.Message);
 		}

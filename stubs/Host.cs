@@ -37,7 +37,7 @@ namespace UnityEngine
 				Frame();
 		}
 
-		public static void Frame()
+		static void Frame()
 		{
 			frame++;
 			Time.now += Time.deltaTime;
@@ -64,11 +64,8 @@ namespace UnityEngine
 				if (Due(routine))
 					Step(routine);
 			}
-			foreach (GameObject go in scene.ToArray())
-			{
-				foreach (Animation animation in go.GetComponents<Animation>())
-					animation.Advance();
-			}
+			foreach (Animation animation in Object.FindObjectsOfType<Animation>())
+				animation.Advance();
 			if (Application.levelToLoad >= 0)
 				Load(Application.levelToLoad);
 		}
@@ -134,17 +131,9 @@ namespace UnityEngine
 			return routine.owner && frame > routine.after && Time.now + 1e-4 >= routine.due;
 		}
 
-		static List<MonoBehaviour> Scripts()
-		{
-			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-			foreach (GameObject go in scene)
-				scripts.AddRange(go.GetComponents<MonoBehaviour>());
-			return scripts;
-		}
-
 		static void Wake()
 		{
-			List<MonoBehaviour> fresh = Scripts().FindAll(s => !s.started && s.gameObject.activeInHierarchy);
+			MonoBehaviour[] fresh = Array.FindAll(Object.FindObjectsOfType<MonoBehaviour>(), s => !s.started && s.gameObject.activeInHierarchy);
 			foreach (MonoBehaviour script in fresh)
 			{
 				script.started = true;
@@ -156,7 +145,7 @@ namespace UnityEngine
 
 		static void Send(string message, bool enabledOnly)
 		{
-			foreach (MonoBehaviour script in Scripts())
+			foreach (MonoBehaviour script in Object.FindObjectsOfType<MonoBehaviour>())
 			{
 				if (script && script.started && (!enabledOnly || script.enabled && script.gameObject.activeInHierarchy))
 					Call(script, message);
