@@ -77,9 +77,11 @@ public class MilkManager : MonoBehaviour {
 
 	IEnumerator Delay()
 	{
-		// Moves to the next drain stage 3 s after the current stage's threshold is reached.
+		// Moves to the next drain stage 3 s after the current stage's threshold is reached,
+		// and starts its drain time from 0.
 		yield return new WaitForSeconds (3);
 		emptyCount ++;
+		rate = 0;
 		Debug.Log (emptyCount);
 	}
 
@@ -98,7 +100,7 @@ public class MilkManager : MonoBehaviour {
 
 
 			// Scene 3 drains in three stages (1 to 0.7, 0.7 to 0.3, 0.3 to 0), each lerped over
-			// rate/5 using the same rate accumulator.
+			// rate/5; Delay resets rate for the next stage.
 			if (emptyCount == 0)
 			{
 				TankFill_Slider.GetComponent<UnityEngine.UI.Image>().fillAmount = Mathf.Lerp(1,0.7f,rate/5f);

@@ -77,12 +77,14 @@ public class MilkTests
 		Game.Play("wait 0.2", "wait 3");
 		Assert.Equal(1, MilkManager.emptyCount);
 		Shop.collider.enabled = true;
-		Game.Play("wait 0.02");
+		Game.Play("wait 2.5");
+		Assert.Equal(0.5f, Gauge, 2);
+		Game.Play("wait 2.6");
 		Assert.Equal(0.3f, Gauge);
 		Assert.False(Shop.collider.enabled);
 		Game.Play("wait 3.1");
 		Shop.collider.enabled = true;
-		Game.Play("wait 0.02", "wait 2.1");
+		Game.Play("wait 5.1");
 		Assert.Equal(0, Gauge);
 		Assert.False(Shop.collider.enabled);
 		Assert.DoesNotContain("UnityAds", Game.Output);
