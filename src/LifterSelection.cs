@@ -34,7 +34,7 @@ public class LifterSelection : MonoBehaviour, GSSAndroidInApp.IinAppPurchaseEven
 
     public void RightBtnPressed()
     {
-        if (PlayerPrefs.GetInt("Sound") == 1)
+        if (PlayerPrefs.GetInt("Sound",1) == 1)
         {
             btnTap.Play();
         }
@@ -74,7 +74,7 @@ public class LifterSelection : MonoBehaviour, GSSAndroidInApp.IinAppPurchaseEven
 
     public void LeftButtonPressed()
     {
-        if (PlayerPrefs.GetInt("Sound") == 1)
+        if (PlayerPrefs.GetInt("Sound",1) == 1)
         {
             btnTap.Play();
         }
@@ -109,7 +109,7 @@ public class LifterSelection : MonoBehaviour, GSSAndroidInApp.IinAppPurchaseEven
     }
     public void SelectBtnPressed()
     {
-        if (PlayerPrefs.GetInt("Sound") == 1)
+        if (PlayerPrefs.GetInt("Sound",1) == 1)
         {
             btnTap.Play();
         }

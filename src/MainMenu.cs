@@ -42,7 +42,7 @@ public class MainMenu : GSSNetworkHandlerDelegate
 
     public void PlayBtnPressed()
     {
-        if (PlayerPrefs.GetInt("Sound") == 1)
+        if (PlayerPrefs.GetInt("Sound",1) == 1)
         {
             btnTap.Play();
         }
@@ -62,7 +62,7 @@ public class MainMenu : GSSNetworkHandlerDelegate
 
     public void RateBtnPressed()
     {
-        if (PlayerPrefs.GetInt("Sound") == 1)
+        if (PlayerPrefs.GetInt("Sound",1) == 1)
         {
             btnTap.Play();
         }
@@ -71,7 +71,7 @@ public class MainMenu : GSSNetworkHandlerDelegate
 
     public void MoreGameBtnPressed()
     {
-        if (PlayerPrefs.GetInt("Sound") == 1)
+        if (PlayerPrefs.GetInt("Sound",1) == 1)
         {
             btnTap.Play();
         }
@@ -80,8 +80,8 @@ public class MainMenu : GSSNetworkHandlerDelegate
 
     public void SoundBtnPressed()
     {
-        // The tap plays only when Sound is stored as 1, and an unset key reads 0 here.
-        if (PlayerPrefs.GetInt("Sound") == 1)
+        // The tap plays while Sound is on, and an unset key counts as on.
+        if (PlayerPrefs.GetInt("Sound",1) == 1)
         {
             btnTap.Play();
         }

@@ -41,8 +41,8 @@ public class UIManager : MonoBehaviour
 
     public void LiftUpBtnPressed()
     {
-        // A missing "Sound" key reads as 0, so the tap stays silent until it is set to 1.
-        if (PlayerPrefs.GetInt("Sound") == 1)
+        // A missing "Sound" key counts as on, as in the menu's sound toggle.
+        if (PlayerPrefs.GetInt("Sound",1) == 1)
         {
             btnTap.Play();
         }
@@ -82,7 +82,7 @@ public class UIManager : MonoBehaviour
     public void PauseBtnPressed()
     {
 
-        if (PlayerPrefs.GetInt("Sound") == 1)
+        if (PlayerPrefs.GetInt("Sound",1) == 1)
         {
             btnTap.Play();
         }
@@ -97,7 +97,7 @@ public class UIManager : MonoBehaviour
     {
        
 
-        if (PlayerPrefs.GetInt("Sound") == 1)
+        if (PlayerPrefs.GetInt("Sound",1) == 1)
         {
             btnTap.Play();
         }
@@ -113,7 +113,7 @@ public class UIManager : MonoBehaviour
 
 
 
-        if (PlayerPrefs.GetInt("Sound") == 1)
+        if (PlayerPrefs.GetInt("Sound",1) == 1)
         {
             btnTap.Play();
         }
@@ -127,7 +127,7 @@ public class UIManager : MonoBehaviour
 
 
 
-        if (PlayerPrefs.GetInt("Sound") == 1)
+        if (PlayerPrefs.GetInt("Sound",1) == 1)
         {
             btnTap.Play();
         }
@@ -149,7 +149,7 @@ public class UIManager : MonoBehaviour
 
 
 
-        if (PlayerPrefs.GetInt("Sound") == 1)
+        if (PlayerPrefs.GetInt("Sound",1) == 1)
         {
             btnTap.Play();
         }

@@ -32,11 +32,11 @@ public class MenuTests
 		Assert.Contains("GssAdSdk: interstitial LevelSelection", Game.Output);
 		Game.Play("wait 0.06");
 		Assert.Equal(1, Application.loadedLevel);
-		Assert.DoesNotContain("BtnTap plays", Game.Output);
+		Assert.Equal(1, Game.Count("BtnTap plays"));
 
-		PlayerPrefs.SetInt("Sound", 1);
+		PlayerPrefs.SetInt("Sound", 0);
 		Game.Play("scene 0", "click MainMenu PlayBtnPressed");
-		Assert.Contains("BtnTap plays", Game.Output);
+		Assert.Equal(1, Game.Count("BtnTap plays"));
 	}
 
 	[Fact]
@@ -49,7 +49,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void SoundTogglesFromOnWhenUnsetAndTapsOnlyWhenStoredOn()
+	public void SoundTogglesFromOnWhenUnsetAndTapsWhileOn()
 	{
 		Game.Start(0);
 		Game.Play("click MainMenu SoundBtnPressed");
@@ -58,9 +58,9 @@ public class MenuTests
 		Game.Play("click MainMenu SoundBtnPressed");
 		Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
 		Assert.Equal("SoundOn", Game.Get<RawImage>("SoundBtn").texture.name);
-		Assert.Equal(0, Game.Count("BtnTap plays"));
-		Game.Play("click MainMenu SoundBtnPressed");
 		Assert.Equal(1, Game.Count("BtnTap plays"));
+		Game.Play("click MainMenu SoundBtnPressed");
+		Assert.Equal(2, Game.Count("BtnTap plays"));
 	}
 
 	[Fact]
