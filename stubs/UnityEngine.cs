@@ -292,14 +292,8 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public bool isPlaying;
-
 		// No sound device here: playing shows the source's name.
-		public void Play()
-		{
-			isPlaying = true;
-			Debug.Log(name + " plays");
-		}
+		public void Play() { Debug.Log(name + " plays"); }
 	}
 
 	public class Texture : Object
