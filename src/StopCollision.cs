@@ -73,8 +73,8 @@ public class StopCollision : MonoBehaviour {
 				if(t.name == "Campos")
 				{
 					SideCam.SetActive(true);
-					SideCam.transform.position = t.transform.position;
-					SideCam.transform.rotation = t.transform.rotation;
+					SideCam.transform.position = t.position;
+					SideCam.transform.rotation = t.rotation;
 					SideCam.GetComponent<Camera>().depth = 1;
 					UI_Manager.DisableGamePlayUI();
 					UI_Controller.isBrake(true);

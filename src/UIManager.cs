@@ -24,13 +24,13 @@ public class UIManager : MonoBehaviour
         btnTap = GameObject.Find("BtnTap").GetComponent<AudioSource>();
 
         GM = GameObject.Find("GameManager").GetComponent<GameManager>();
-        Lifter = GameObject.Find("GameManager").GetComponent<GameManager>().Bus;
+        Lifter = GM.Bus;
 
 
         if (GM.CurrentLevelNum >= 5)
         {
             LevelSuccessPanel.transform.GetChild(0).gameObject.SetActive(false);
-            LevelSuccessPanel.transform.GetChild(1).transform.localPosition = new Vector3(32f, -165f,0);
+            LevelSuccessPanel.transform.GetChild(1).localPosition = new Vector3(32f, -165f,0);
            
         }
     }
