@@ -104,7 +104,7 @@ public class MilkManager : MonoBehaviour {
 			if (emptyCount == 0)
 			{
 				TankFill_Slider.GetComponent<UnityEngine.UI.Image>().fillAmount = Mathf.Lerp(1,0.7f,rate/5f);
-				if(TankFill_Slider.GetComponent<UnityEngine.UI.Image>().fillAmount == 0.7f && gameObject.renderer.collider)
+				if(TankFill_Slider.GetComponent<UnityEngine.UI.Image>().fillAmount == 0.7f && gameObject.collider)
 				{
 					gameObject.collider.enabled = false;
 					StartCoroutine("Delay");
@@ -115,7 +115,7 @@ public class MilkManager : MonoBehaviour {
 			if (emptyCount == 1 )
 			{
 				TankFill_Slider.GetComponent<UnityEngine.UI.Image>().fillAmount = Mathf.Lerp(0.7f,0.3f,rate/5f);
-				if(TankFill_Slider.GetComponent<UnityEngine.UI.Image>().fillAmount == 0.3f && gameObject.renderer.collider)
+				if(TankFill_Slider.GetComponent<UnityEngine.UI.Image>().fillAmount == 0.3f && gameObject.collider)
 				{
 					gameObject.collider.enabled = false;
 					StartCoroutine("Delay");
@@ -126,7 +126,7 @@ public class MilkManager : MonoBehaviour {
 			if (emptyCount == 2)
 			{
 				TankFill_Slider.GetComponent<UnityEngine.UI.Image>().fillAmount = Mathf.Lerp(0.3f,0f,rate/5f);
-				if(TankFill_Slider.GetComponent<UnityEngine.UI.Image>().fillAmount == 0 && gameObject.renderer.collider)
+				if(TankFill_Slider.GetComponent<UnityEngine.UI.Image>().fillAmount == 0 && gameObject.collider)
 				{
 					gameObject.collider.enabled = false;
 
@@ -136,7 +136,7 @@ public class MilkManager : MonoBehaviour {
 
 		}
 
-		if(TankFill_Slider.GetComponent<UnityEngine.UI.Image>().fillAmount == 0 && gameObject.renderer.collider)
+		if(TankFill_Slider.GetComponent<UnityEngine.UI.Image>().fillAmount == 0 && gameObject.collider)
 		{
 
 			gameObject.collider.enabled = false;
